@@ -1,0 +1,16 @@
+using UnityEngine;
+
+[System.Serializable]
+public class CreateScore : MonoBehaviour {
+	public CreateScore() {}
+	public virtual void Start() {
+	
+	}
+	
+	/// <summary>
+	/// The body is empty, so calling SendScore has no effect.
+	/// </summary>
+	public virtual void SendScore() {
+		
+	}
+}
