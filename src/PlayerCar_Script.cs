@@ -193,9 +193,7 @@ public class PlayerCar_Script : UnityEngine.MonoBehaviour
 			}
 			else
 			{
-				// This branch also requires SelectedColor 2. Any other color for this car, or an
-				// unknown name, leaves the default speed limits and steerSensitivity.
-				if (GameControl.PlayerCar == "RoadStream" && UnityEngine.PlayerPrefs.GetInt("SelectedColor") == 2)
+				if (GameControl.PlayerCar == "RoadStream")
 				{
 					GameControl.GetInstance().SetSpeedLimits(180, 220);
 					PlayerCar = PlayerCars.ROADSTREAM;

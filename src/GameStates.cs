@@ -1,0 +1,3 @@
+public enum GameStates {
+	RUNNING, PAUSED, OVER, LOADING
+}
