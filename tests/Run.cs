@@ -34,14 +34,21 @@ public class Run
         return Output.Substring(from);
     }
 
-    /// <summary>A run that has gone from the menu through the car selection onto the highway, with
-    /// these coins stored and these commands given on the selection screen.</summary>
-    public static Run Highway(int coins = 0, string selection = "")
+    /// <summary>A run that has gone from the menu onto the car selection, with these coins stored.</summary>
+    public static Run Selection(int coins)
     {
         Run run = new Run();
         PlayerPrefs.SetString(GameControl.FIRST_START_KEY, "false");
         PlayerPrefs.SetInt(GameControl.COINS_KEY, coins);
-        run.Do("frames 1;click PlayBtnStyle;frames 2;" + selection + "click StartBtnStyle;frames 2");
+        run.Do("frames 1;click PlayBtnStyle;frames 2");
+        return run;
+    }
+
+    /// <summary>A run that has gone on from the car selection onto the highway.</summary>
+    public static Run Highway(int coins = 0, string selection = "")
+    {
+        Run run = Selection(coins);
+        run.Do(selection + "click StartBtnStyle;frames 2");
         return run;
     }
 
