@@ -15,19 +15,19 @@ public class Car1AIScript : MonoBehaviour {
 
 	public virtual void setPosition(CarDirection direction, CarPosition position) {
 		gameObject.SetActive(true);
-		laneX = transform.position.x;
-		if(direction == CarDirection.Left && position != CarPosition.Left)
-			laneX = LanePos(position - 1);
-		if(direction == CarDirection.Right && position != CarPosition.Right)
-			laneX = LanePos(position + 1);
+		int lane = (int)position;
+		if(direction == CarDirection.Left && lane > (int)CarPosition.Left)
+			lane--;
+		if(direction == CarDirection.Right && lane < (int)CarPosition.Right)
+			lane++;
+		laneX = LanePositions()[lane];
 	}
 
-	public virtual float LanePos(CarPosition position) {
-		if(position == CarPosition.Left)
-			return GameControl.CarPosLeft;
-		if(position == CarPosition.Right)
-			return GameControl.CarPosRight;
-		return GameControl.CarPosCenter;
+	/// <summary>
+	/// The x of the Left, Center and Right lanes.
+	/// </summary>
+	public virtual float[] LanePositions() {
+		return new float[] { GameControl.CarPosLeft, GameControl.CarPosCenter, GameControl.CarPosRight };
 	}
 
 	public virtual void Update() {

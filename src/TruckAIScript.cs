@@ -10,11 +10,7 @@ public class TruckAIScript : Car1AIScript {
 		speed = 50;
 	}
 
-	public override float LanePos(CarPosition position) {
-		if(position == CarPosition.Left)
-			return GameControl.TruckPosLeft;
-		if(position == CarPosition.Right)
-			return GameControl.TruckPosRight;
-		return GameControl.TruckPosCenter;
+	public override float[] LanePositions() {
+		return new float[] { GameControl.TruckPosLeft, GameControl.TruckPosCenter, GameControl.TruckPosRight };
 	}
 }
