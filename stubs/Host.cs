@@ -75,7 +75,7 @@ namespace UnityEngine
         /// <summary>Removes an object and its children from the level, as a prefab stands outside it.</summary>
         public static GameObject Prefab(GameObject original)
         {
-            objects.RemoveAll(o => original.Tree().Contains(o));
+            objects.RemoveAll(original.Tree().ToHashSet().Contains);
             return original;
         }
 
