@@ -31,20 +31,22 @@ public static class ScoreServer
         Dictionary<string, List<int>> players = new Dictionary<string, List<int>>();
         new Thread(() =>
         {
-            try
+            while (true)
             {
-                while (true)
+                HttpListenerContext context;
+                try
                 {
-                    HttpListenerContext context = listener.GetContext();
-                    NameValueCollection form = HttpUtility.ParseQueryString(new StreamReader(context.Request.InputStream).ReadToEnd());
-                    byte[] reply = Encoding.UTF8.GetBytes(Answer(players, context.Request.Url.AbsolutePath, form).ToString());
-                    context.Response.ContentType = "text/xml";
-                    context.Response.OutputStream.Write(reply);
-                    context.Response.Close();
+                    context = listener.GetContext();
                 }
-            }
-            catch (Exception) when (!listener.IsListening)
-            {
+                catch (Exception) // the listener was stopped, whether or not it says so yet
+                {
+                    return;
+                }
+                NameValueCollection form = HttpUtility.ParseQueryString(new StreamReader(context.Request.InputStream).ReadToEnd());
+                byte[] reply = Encoding.UTF8.GetBytes(Answer(players, context.Request.Url.AbsolutePath, form).ToString());
+                context.Response.ContentType = "text/xml";
+                context.Response.OutputStream.Write(reply);
+                context.Response.Close();
             }
         }) { IsBackground = true }.Start();
         return listener;
