@@ -20,7 +20,8 @@ public static class Program
         Host.Start(Levels.Build);
     }
 
-    /// <summary>Runs commands, one a line, until the input ends or the game quits.</summary>
+    /// <summary>Runs commands, one a line, until the input ends or the game quits; the end of the
+    /// input closes the game as Unity's close does, saving the stored preferences.</summary>
     public static void Run(TextReader commands)
     {
         for (string line; !Host.Quit && (line = commands.ReadLine()) != null;)
@@ -38,6 +39,7 @@ public static class Program
             else if (words[0] == "objects") foreach (GameObject o in Host.Objects) Host.Out.WriteLine(Describe(o));
             else if (words[0] != "click" && words[0] != "touch") Host.Out.WriteLine("unknown command: " + line);
         }
+        PlayerPrefs.Save();
     }
 
     /// <summary>The centre of the last draw of one of these kinds with this name, from the top-left.</summary>

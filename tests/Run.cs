@@ -12,9 +12,10 @@ public class Run
 {
     private readonly StringWriter output = new StringWriter();
 
-    public Run()
+    /// <param name="prefsFile">Stored preferences from an earlier run; fresh ones when not given.</param>
+    public Run(string prefsFile = null)
     {
-        Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Path.GetTempFileName());
+        Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", prefsFile ?? Path.GetTempFileName());
         GameControl.PlayerCar = "FerrariEnzo";
         GameControl.GetInstance().VolumeOn = true;
         GameControl.GetInstance().ResetGameData();

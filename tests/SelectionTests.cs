@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -79,5 +80,8 @@ public class SelectionTests
         run.Do("click PrevBtnStyle;frames 1;click StartBtnStyle;frames 2");
         Assert.Equal(Color.red, Run.Car.Find("Body").gameObject.renderer.material.color);
         Assert.Equal((180f, 220f), (GameControl.GetInstance().NormalSpeed, GameControl.GetInstance().TopSpeed));
+        // The end of the input closes the run; the next start reads the choice back.
+        new Run(Environment.GetEnvironmentVariable("PLAYERPREFS_FILE")).Do("frames 1;click PlayBtnStyle;frames 2;click StartBtnStyle;frames 2");
+        Assert.Equal(Color.red, Run.Car.Find("Body").gameObject.renderer.material.color);
     }
 }
