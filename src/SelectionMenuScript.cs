@@ -110,11 +110,17 @@ public class SelectionMenuScript : MonoBehaviour {
 			FerrariEnzo.SetActive(false);
 			Murcilago.SetActive(true);
 			RoadStream.SetActive(false);
+			CarName = "Murcilago";
+			isLocked = CoinsCollected < MurcilagoCoins;
+			CarStatus = isLocked ? "Get " + MurcilagoCoins + " Coins to unlock this Car" : "Top Speed 280 km/h";
 		}
 		if(GameControl.PlayerCar == "RoadStream"){
 			FerrariEnzo.SetActive(false);
 			Murcilago.SetActive(false);
 			RoadStream.SetActive(true);
+			CarName = "RoadStream";
+			isLocked = CoinsCollected < RoadStreamCoins;
+			CarStatus = isLocked ? "Get " + RoadStreamCoins + " Coins to unlock this Car" : "Top Speed 300 km/h";
 		}
 	}
 	

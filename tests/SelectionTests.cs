@@ -20,7 +20,11 @@ public class SelectionTests
         run.Do("frames 10");
         Assert.Equal(turned + 5, Run.Car.eulerAngles.y, 3);
         PlayerPrefs.SetInt(GameControl.COINS_KEY, 1234);
-        Assert.Contains("label \"1234\"", run.Do("click BackBtnStyle;frames 2;click PlayBtnStyle;frames 2;screen"));
+        // Opened again with another car chosen, the screen names that car and its lock.
+        shown = run.Do("click NextBtnStyle;frames 1;click BackBtnStyle;frames 2;click PlayBtnStyle;frames 2;screen");
+        Assert.Contains("label \"1234\"", shown);
+        Assert.Contains("label \"Murcilago\"", shown);
+        Assert.Contains("label \"Get 1500 Coins to unlock this Car\"", shown);
     }
 
     [Fact]
