@@ -759,6 +759,8 @@ public class GameGUI: MonoBehaviour
 			xml.XmlResolver = null;
 			xml.LoadXml( www.text );
 			
+			// A game with no scores yet answers with no player, and there is no best to store.
+			if(xml.GetElementsByTagName("player").Count == 0) yield break;
 			var game_player = xml.GetElementsByTagName("player")[0].Attributes.GetNamedItem("username").Value;
 			int game_bestscore = int.Parse(xml.GetElementsByTagName("score")[0].Attributes.GetNamedItem("score").Value);
 			
