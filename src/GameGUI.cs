@@ -197,9 +197,6 @@ public class GameGUI: MonoBehaviour
 		// 0.98h, which puts it flush with the right edge.
 		PauseDlgRect = new LTRect(w, 0, 0.98f*h, h);
 		
-		int wwf = (int)DialogsBgRect.rect.width;
-		int hhf = (int)DialogsBgRect.rect.height;
-		
 		
 		// The big game-over frame starts one screen height above the top and drops to y = 0. The
 		// small frame starts off the right edge and slides in to 0.74h.
@@ -334,15 +331,15 @@ public class GameGUI: MonoBehaviour
 		 
 		// This block runs on every GUI pass. After the first save, the stored best equals the
 		// score, so the new best is saved and posted only once per run.
-		int bestScore = 0; int byluton = GameControl.score; //today's score
+		int bestScore = 0; int todaysScore = GameControl.score; //today's score
 		if(PlayerPrefs.HasKey(GameControl.BEST_SCORE_KEY))
 			bestScore =PlayerPrefs.GetInt(GameControl.BEST_SCORE_KEY);
-		if (bestScore < byluton){
+		if (bestScore < todaysScore){
 			
-			PlayerPrefs.SetInt(GameControl.BEST_SCORE_KEY,byluton);
+			PlayerPrefs.SetInt(GameControl.BEST_SCORE_KEY,todaysScore);
 			PlayerPrefs.Save();
 			
-			if(CheckInternet()){ LeaderBoardsManager.Instance.PostScore(byluton);
+			if(CheckInternet()){ LeaderBoardsManager.Instance.PostScore(todaysScore);
 			}
 			
 		}
@@ -350,9 +347,9 @@ public class GameGUI: MonoBehaviour
 		
 
 		string score_collected = "" + GameControl.coins; //coins collected
-		string todays_score = "" + byluton; // today's score
+		string todays_score = "" + todaysScore; // today's score
 		// The score shown as best is the larger of the stored best and this run's score.
-		string best_score = "" + ((bestScore <= byluton ? byluton:bestScore));
+		string best_score = "" + ((bestScore <= todaysScore ? todaysScore:bestScore));
 		string game_bestscore = "" + PlayerPrefs.GetInt(GameControl.GAME_BESTSCORE_KEY);
 		
 		GUI.DrawTexture(new Rect(DialogsBgRect.rect), GameOverBgTex);
