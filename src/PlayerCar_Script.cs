@@ -131,7 +131,7 @@ public class PlayerCar_Script : UnityEngine.MonoBehaviour
 	{
 		// Every selectable car exists in the scene. Only the one whose name matches
 		// GameControl.PlayerCar stays active.
-		if (((UnityEngine.Object)this.gameObject).name != GameControl.PlayerCar)
+		if (this.gameObject.name != GameControl.PlayerCar)
 		{
 			this.gameObject.SetActive(false);
 		}
@@ -216,7 +216,7 @@ public class PlayerCar_Script : UnityEngine.MonoBehaviour
 		}
 		// The x offset of 0.2 always applies. Only the y value varies per car, and every branch
 		// sets it to 0.
-		this.rigidbody.centerOfMass = new UnityEngine.Vector3(0.2F, CenterOfMassValue, (float)0);
+		this.rigidbody.centerOfMass = new UnityEngine.Vector3(0.2F, CenterOfMassValue, 0);
 		HighwayTrack1 = UnityEngine.GameObject.Find("TrackDesert");
 		HighwayTrack2 = UnityEngine.GameObject.Find("TrackSnow");
 		HighwayTrack3 = UnityEngine.GameObject.Find("TrackGrass");
@@ -226,7 +226,7 @@ public class PlayerCar_Script : UnityEngine.MonoBehaviour
 		UnityEngine.GameObject desertTrack = UnityEngine.GameObject.Find("TrackDesert");
 		// bridgePos is read from the desert segment's road collider. That child must exist or
 		// Start fails here.
-		bridgePos = ((UnityEngine.Component)desertTrack.transform.FindChild("Colliders/RoadCollider")).transform.position.x;
+		bridgePos = desertTrack.transform.FindChild("Colliders/RoadCollider").transform.position.x;
 		GameControl.GetInstance().isCrashed = false;
 		lowPassValue = UnityEngine.Input.acceleration;
 		TruckPosRight = GameControl.TruckPosRight;
@@ -250,13 +250,13 @@ public class PlayerCar_Script : UnityEngine.MonoBehaviour
 		{
 			Car1Instances[num] = (UnityEngine.Transform)UnityEngine.Object.Instantiate(Car1Model, UnityEngine.Vector3.zero, UnityEngine.Quaternion.identity);
 			Car2Instances[num] = (UnityEngine.Transform)UnityEngine.Object.Instantiate(Car2Model, UnityEngine.Vector3.zero, UnityEngine.Quaternion.identity);
-			TruckInstances[num] = (UnityEngine.Transform)UnityEngine.Object.Instantiate(TruckModel, new UnityEngine.Vector3(TruckPosRight, TruckPosY, (float)0), UnityEngine.Quaternion.identity);
-			Car1InstanceScripts[num] = (Car1AIScript)((UnityEngine.Component)Car1Instances[num]).GetComponent("Car1AIScript");
-			Car2InstanceScripts[num] = (Car2AIScript)((UnityEngine.Component)Car2Instances[num]).GetComponent("Car2AIScript");
-			TruckInstanceScripts[num] = (TruckAIScript)((UnityEngine.Component)TruckInstances[num]).GetComponent("TruckAIScript");
-			((UnityEngine.Component)Car1Instances[num]).gameObject.SetActive(false);
-			((UnityEngine.Component)Car2Instances[num]).gameObject.SetActive(false);
-			((UnityEngine.Component)TruckInstances[num]).gameObject.SetActive(false);
+			TruckInstances[num] = (UnityEngine.Transform)UnityEngine.Object.Instantiate(TruckModel, new UnityEngine.Vector3(TruckPosRight, TruckPosY, 0), UnityEngine.Quaternion.identity);
+			Car1InstanceScripts[num] = (Car1AIScript)Car1Instances[num].GetComponent("Car1AIScript");
+			Car2InstanceScripts[num] = (Car2AIScript)Car2Instances[num].GetComponent("Car2AIScript");
+			TruckInstanceScripts[num] = (TruckAIScript)TruckInstances[num].GetComponent("TruckAIScript");
+			Car1Instances[num].gameObject.SetActive(false);
+			Car2Instances[num].gameObject.SetActive(false);
+			TruckInstances[num].gameObject.SetActive(false);
 			num++;
 		}
 		CoinsPyramid = UnityEngine.GameObject.Find("CoinPyramid").transform;
@@ -305,20 +305,20 @@ public class PlayerCar_Script : UnityEngine.MonoBehaviour
 		// Speed. The brake-only branch for axis < 0 and the drag branch for axis == 0 are never
 		// taken while this constant stays positive.
 		float axis = 0.9F;
-		FrontRightWheel.brakeTorque = (float)0;
-		FrontLeftWheel.brakeTorque = (float)0;
+		FrontRightWheel.brakeTorque = 0;
+		FrontLeftWheel.brakeTorque = 0;
 		if (axis > 0 && PlayerCar_Script.CurrentSpeed < GameControl.GetInstance().Speed)
 		{
 			// During boost a small brake torque of 10 is applied alongside motor torque.
 			if (GameControl.isBoosted)
 			{
-				FrontRightWheel.brakeTorque = (float)10;
-				FrontLeftWheel.brakeTorque = (float)10;
+				FrontRightWheel.brakeTorque = 10;
+				FrontLeftWheel.brakeTorque = 10;
 			}
 			else
 			{
-				FrontRightWheel.brakeTorque = (float)0;
-				FrontLeftWheel.brakeTorque = (float)0;
+				FrontRightWheel.brakeTorque = 0;
+				FrontLeftWheel.brakeTorque = 0;
 			}
 			// Torque is divided by the gear ratio, so higher ratios give less wheel torque.
 			// SteerCar later scales this value by 0.30 every frame.
@@ -329,24 +329,24 @@ public class PlayerCar_Script : UnityEngine.MonoBehaviour
 		{
 			if (axis < 0)
 			{
-				FrontRightWheel.motorTorque = (float)0;
-				FrontLeftWheel.motorTorque = (float)0;
-				FrontRightWheel.brakeTorque = (float)200;
-				FrontLeftWheel.brakeTorque = (float)200;
+				FrontRightWheel.motorTorque = 0;
+				FrontLeftWheel.motorTorque = 0;
+				FrontRightWheel.brakeTorque = 200;
+				FrontLeftWheel.brakeTorque = 200;
 			}
 			else
 			{
 				if (axis == 0)
 					this.rigidbody.drag = this.rigidbody.velocity.magnitude / 1050;
 				else
-					this.rigidbody.drag = (float)0;
+					this.rigidbody.drag = 0;
 			}
 		}
 		SteerCar();
 		SetTracks();
 		disForCars = (int)(this.transform.position.z - startPosition);
-		float num = (float)0;
-		float num2 = (float)0;
+		float num = 0;
+		float num2 = 0;
 		float num3 = 0.20833333F;
 		num = 250;
 		// Spawn threshold in metres travelled, falling linearly with speed: 250 - (CurrentSpeed -
@@ -630,7 +630,7 @@ public class PlayerCar_Script : UnityEngine.MonoBehaviour
 			// Copying the whole position first keeps x and y aligned with the current segment, so
 			// only z differs.
 			HighwayTrack3.transform.position = HighwayTrack1.transform.position;
-			float newZ = HighwayTrack3.transform.position.z + (float)2556;
+			float newZ = HighwayTrack3.transform.position.z + 2556;
 			UnityEngine.Vector3 trackPos = HighwayTrack3.transform.position;
 			trackPos.z = newZ;
 			HighwayTrack3.transform.position = trackPos;
@@ -643,7 +643,7 @@ public class PlayerCar_Script : UnityEngine.MonoBehaviour
 				Track2Placed = true;
 				Track3Placed = false;
 				HighwayTrack1.transform.position = HighwayTrack2.transform.position;
-				float newZ = HighwayTrack1.transform.position.z + (float)2556;
+				float newZ = HighwayTrack1.transform.position.z + 2556;
 				UnityEngine.Vector3 trackPos = HighwayTrack1.transform.position;
 				trackPos.z = newZ;
 				HighwayTrack1.transform.position = trackPos;
@@ -656,7 +656,7 @@ public class PlayerCar_Script : UnityEngine.MonoBehaviour
 					Track2Placed = false;
 					Track3Placed = true;
 					HighwayTrack2.transform.position = HighwayTrack3.transform.position;
-					float newZ = HighwayTrack2.transform.position.z + (float)2556;
+					float newZ = HighwayTrack2.transform.position.z + 2556;
 					UnityEngine.Vector3 trackPos = HighwayTrack2.transform.position;
 					trackPos.z = newZ;
 					HighwayTrack2.transform.position = trackPos;
@@ -731,7 +731,7 @@ public class PlayerCar_Script : UnityEngine.MonoBehaviour
 			// Steering weakens linearly with speed: (240 - speed) / 30 * input * sensitivity,
 			// clamped to ±1.75 degrees. At 120 speed with full input and sensitivity 1.5, that
 			// gives 6, which clamps to 1.75. At 240 or above the angle is zero or reversed.
-			float num2 = (240 - PlayerCar_Script.CurrentSpeed) / (float)30 * num * steerSensitivity;
+			float num2 = (240 - PlayerCar_Script.CurrentSpeed) / 30F * num * steerSensitivity;
 			if (num2 > 1.75F)
 			{
 				num2 = 1.75F;
@@ -748,13 +748,13 @@ public class PlayerCar_Script : UnityEngine.MonoBehaviour
 		}
 		else
 		{
-			FrontRightWheel.steerAngle = (float)0;
-			FrontLeftWheel.steerAngle = (float)0;
+			FrontRightWheel.steerAngle = 0;
+			FrontLeftWheel.steerAngle = 0;
 		}
 		// Motor torque is multiplied by 0.30 every frame after Update sets it. This shrinks torque
 		// further on frames where Update leaves it unchanged.
-		FrontRightWheel.motorTorque = FrontRightWheel.motorTorque * (float)0.30;
-		FrontLeftWheel.motorTorque = FrontLeftWheel.motorTorque * (float)0.30;
+		FrontRightWheel.motorTorque = FrontRightWheel.motorTorque * 0.30F;
+		FrontLeftWheel.motorTorque = FrontLeftWheel.motorTorque * 0.30F;
 	}
 
 	/// <summary>
