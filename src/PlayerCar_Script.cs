@@ -245,19 +245,19 @@ public class PlayerCar_Script : UnityEngine.MonoBehaviour
 		Car1InstanceScripts = new Car1AIScript[numOfObjects];
 		Car2InstanceScripts = new Car2AIScript[numOfObjects];
 		TruckInstanceScripts = new TruckAIScript[numOfObjects];
-		int num = 0;
-		while (num < numOfObjects)
+		int i = 0;
+		while (i < numOfObjects)
 		{
-			Car1Instances[num] = (UnityEngine.Transform)UnityEngine.Object.Instantiate(Car1Model, UnityEngine.Vector3.zero, UnityEngine.Quaternion.identity);
-			Car2Instances[num] = (UnityEngine.Transform)UnityEngine.Object.Instantiate(Car2Model, UnityEngine.Vector3.zero, UnityEngine.Quaternion.identity);
-			TruckInstances[num] = (UnityEngine.Transform)UnityEngine.Object.Instantiate(TruckModel, new UnityEngine.Vector3(TruckPosRight, TruckPosY, 0), UnityEngine.Quaternion.identity);
-			Car1InstanceScripts[num] = (Car1AIScript)Car1Instances[num].GetComponent("Car1AIScript");
-			Car2InstanceScripts[num] = (Car2AIScript)Car2Instances[num].GetComponent("Car2AIScript");
-			TruckInstanceScripts[num] = (TruckAIScript)TruckInstances[num].GetComponent("TruckAIScript");
-			Car1Instances[num].gameObject.SetActive(false);
-			Car2Instances[num].gameObject.SetActive(false);
-			TruckInstances[num].gameObject.SetActive(false);
-			num++;
+			Car1Instances[i] = (UnityEngine.Transform)UnityEngine.Object.Instantiate(Car1Model, UnityEngine.Vector3.zero, UnityEngine.Quaternion.identity);
+			Car2Instances[i] = (UnityEngine.Transform)UnityEngine.Object.Instantiate(Car2Model, UnityEngine.Vector3.zero, UnityEngine.Quaternion.identity);
+			TruckInstances[i] = (UnityEngine.Transform)UnityEngine.Object.Instantiate(TruckModel, new UnityEngine.Vector3(TruckPosRight, TruckPosY, 0), UnityEngine.Quaternion.identity);
+			Car1InstanceScripts[i] = (Car1AIScript)Car1Instances[i].GetComponent("Car1AIScript");
+			Car2InstanceScripts[i] = (Car2AIScript)Car2Instances[i].GetComponent("Car2AIScript");
+			TruckInstanceScripts[i] = (TruckAIScript)TruckInstances[i].GetComponent("TruckAIScript");
+			Car1Instances[i].gameObject.SetActive(false);
+			Car2Instances[i].gameObject.SetActive(false);
+			TruckInstances[i].gameObject.SetActive(false);
+			i++;
 		}
 		CoinsPyramid = UnityEngine.GameObject.Find("CoinPyramid").transform;
 		NitoBoostTm = UnityEngine.GameObject.Find("Nitro").transform;
@@ -345,19 +345,17 @@ public class PlayerCar_Script : UnityEngine.MonoBehaviour
 		SteerCar();
 		SetTracks();
 		disForCars = (int)(this.transform.position.z - startPosition);
-		float num = 0;
-		float num2 = 0;
-		float num3 = 0.20833333F;
-		num = 250;
+		float spawnDistanceStep = 0.20833333F;
+		float spawnDistance = 250;
 		// Spawn threshold in metres travelled, falling linearly with speed: 250 - (CurrentSpeed -
 		// 80) * 0.2083. At 80 the threshold is 250, at 200 it is 225, so faster driving spawns
 		// traffic slightly more often.
-		num -= (240 - (320 - PlayerCar_Script.CurrentSpeed)) * num3;
-		if (disForCars > num)
+		spawnDistance -= (240 - (320 - PlayerCar_Script.CurrentSpeed)) * spawnDistanceStep;
+		if (disForCars > spawnDistance)
 		{
 			disForCars = 0;
-			num2 = 800;
-			IncreaseInGap = num2 / 240;
+			float maxGapIncrease = 800;
+			IncreaseInGap = maxGapIncrease / 240;
 			GapBetweenCars = 350;
 			// The gap ahead of the player where the next vehicle appears grows with speed: 350 +
 			// (CurrentSpeed - 80) * 800/240. At 80 the gap is 350, at 200 it is 350 + 120 * 3.33 =
@@ -370,14 +368,14 @@ public class PlayerCar_Script : UnityEngine.MonoBehaviour
 		// The distance threshold is re-rolled every frame, so a spawn happens on the first frame
 		// the travelled distance exceeds any roll. In practice that is close to 500 for coins and
 		// 650 for nitro.
-		int num4 = UnityEngine.Random.Range(500, 650);
-		if (this.transform.position.z - startPosForCoins > num4)
+		int coinsDistance = UnityEngine.Random.Range(500, 650);
+		if (this.transform.position.z - startPosForCoins > coinsDistance)
 		{
 			startPosForCoins = (int)this.transform.position.z;
 			StartCoroutine("placeCoins", this.transform.position);
 		}
-		int num5 = UnityEngine.Random.Range(650, 700);
-		if (this.transform.position.z - startPosForNOS > num5)
+		int nosDistance = UnityEngine.Random.Range(650, 700);
+		if (this.transform.position.z - startPosForNOS > nosDistance)
 		{
 			startPosForNOS = (int)this.transform.position.z;
 			StartCoroutine("placeNOS", this.transform.position);
@@ -405,10 +403,6 @@ public class PlayerCar_Script : UnityEngine.MonoBehaviour
 				NosCollectionTime = UnityEngine.Time.time;
 				NosTimeNoted = true;
 			}
-			float num6 = UnityEngine.Time.time - NosCollectionTime;
-			// This rounded elapsed time is not read again; the comparison below uses the raw
-			// difference.
-			num6 = UnityEngine.Mathf.Round(num6 * 10) / 10;
 			// Boost lasts 2 seconds from the first frame that sees NosCollected. Afterwards both
 			// flags are cleared, so the next pickup starts a fresh timer.
 			if (UnityEngine.Time.time - NosCollectionTime < 2F)
@@ -426,11 +420,8 @@ public class PlayerCar_Script : UnityEngine.MonoBehaviour
 
 	public virtual void OnCollisionEnter(UnityEngine.Collision collision)
 	{
-		int i = 0;
 		int contactCount = collision.contacts.Length;
-		for (i = 0;
-			i < contactCount;
-			i++)
+		for (int i = 0; i < contactCount; i++)
 		{
 			if (collision.contacts[i].otherCollider.name.Equals("SideCollider1") || collision.contacts[i].otherCollider.name.Equals("SideCollider2") || collision.contacts[i].otherCollider.name.Equals("Collider1") || collision.contacts[i].otherCollider.name.Equals("Collider2"))
 			{
@@ -668,8 +659,7 @@ public class PlayerCar_Script : UnityEngine.MonoBehaviour
 	public virtual void placeCoins(UnityEngine.Vector3 Position)
 	{
 		int distanceAhead = UnityEngine.Random.Range(300, 400);
-		int rndLane = UnityEngine.Random.Range(1, 4);
-		int lane = rndLane;
+		int lane = UnityEngine.Random.Range(1, 4);
 		if (lane == 1)
 		{
 			// Coins and nitro use three lane x values of their own, separate from the traffic lane
@@ -699,8 +689,7 @@ public class PlayerCar_Script : UnityEngine.MonoBehaviour
 	public virtual void placeNOS(UnityEngine.Vector3 Position)
 	{
 		int distanceAhead = UnityEngine.Random.Range(400, 450);
-		int rndLane = UnityEngine.Random.Range(1, 4);
-		int lane = rndLane;
+		int lane = UnityEngine.Random.Range(1, 4);
 		if (lane == 1)
 		{
 			NitoBoostTm.position = new UnityEngine.Vector3(-42.75893F, coinsYPos, Position.z + distanceAhead);
@@ -727,24 +716,24 @@ public class PlayerCar_Script : UnityEngine.MonoBehaviour
 		if (UnityEngine.Input.GetAxis("Horizontal") < 0 || UnityEngine.Input.GetAxis("Horizontal") > 0 || UnityEngine.Input.acceleration.x < 0 || UnityEngine.Input.acceleration.x > 0)
 		{
 			// Tilt takes priority over keys whenever the accelerometer reports any nonzero x.
-			float num = (UnityEngine.Input.acceleration.x != 0) ? UnityEngine.Input.acceleration.x : UnityEngine.Input.GetAxis("Horizontal");
+			float steerInput = (UnityEngine.Input.acceleration.x != 0) ? UnityEngine.Input.acceleration.x : UnityEngine.Input.GetAxis("Horizontal");
 			// Steering weakens linearly with speed: (240 - speed) / 30 * input * sensitivity,
 			// clamped to ±1.75 degrees. At 120 speed with full input and sensitivity 1.5, that
 			// gives 6, which clamps to 1.75. At 240 or above the angle is zero or reversed.
-			float num2 = (240 - PlayerCar_Script.CurrentSpeed) / 30F * num * steerSensitivity;
-			if (num2 > 1.75F)
+			float angle = (240 - PlayerCar_Script.CurrentSpeed) / 30F * steerInput * steerSensitivity;
+			if (angle > 1.75F)
 			{
-				num2 = 1.75F;
+				angle = 1.75F;
 			}
 			else
 			{
-				if (num2 < -1.75F)
+				if (angle < -1.75F)
 				{
-					num2 = -1.75F;
+					angle = -1.75F;
 				}
 			}
-			FrontRightWheel.steerAngle = num2;
-			FrontLeftWheel.steerAngle = num2;
+			FrontRightWheel.steerAngle = angle;
+			FrontLeftWheel.steerAngle = angle;
 		}
 		else
 		{
