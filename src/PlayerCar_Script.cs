@@ -99,7 +99,7 @@ public class PlayerCar_Script : UnityEngine.MonoBehaviour
 
 	private float bridgePos;
 
-	private UnityEngine.Transform NitoBoostTm;
+	private UnityEngine.Transform NitroBoostTm;
 
 	private UnityEngine.Transform NosBoostTm;
 
@@ -260,7 +260,7 @@ public class PlayerCar_Script : UnityEngine.MonoBehaviour
 			i++;
 		}
 		CoinsPyramid = UnityEngine.GameObject.Find("CoinPyramid").transform;
-		NitoBoostTm = UnityEngine.GameObject.Find("Nitro").transform;
+		NitroBoostTm = UnityEngine.GameObject.Find("Nitro").transform;
 	}
 
 	public virtual UnityEngine.Vector3 LowPassFilterAccelerometer()
@@ -692,19 +692,19 @@ public class PlayerCar_Script : UnityEngine.MonoBehaviour
 		int lane = UnityEngine.Random.Range(1, 4);
 		if (lane == 1)
 		{
-			NitoBoostTm.position = new UnityEngine.Vector3(-42.75893F, coinsYPos, Position.z + distanceAhead);
+			NitroBoostTm.position = new UnityEngine.Vector3(-42.75893F, coinsYPos, Position.z + distanceAhead);
 		}
 		else
 		{
 			if (lane == 2)
 			{
-				NitoBoostTm.position = new UnityEngine.Vector3(-57.45959F, coinsYPos, Position.z + distanceAhead);
+				NitroBoostTm.position = new UnityEngine.Vector3(-57.45959F, coinsYPos, Position.z + distanceAhead);
 			}
 			else
 			{
 				if (lane == 3)
 				{
-					NitoBoostTm.position = new UnityEngine.Vector3(-72.72135F, coinsYPos, Position.z + distanceAhead);
+					NitroBoostTm.position = new UnityEngine.Vector3(-72.72135F, coinsYPos, Position.z + distanceAhead);
 				}
 			}
 		}
