@@ -136,19 +136,19 @@ public class SelectionMenuScript : MonoBehaviour {
 		Rect TitleFrame_R = new Rect((0) * w,(6f * 0.01f) * h,(59f * 0.01f) * h,(18f * 0.01f) * h);
 		GUI.BeginGroup(TitleFrame_R);
 		
-		int TitleFrame_R1 = (int)(TitleFrame_R.width );
-		int TitleFrame_R2 = (int)(TitleFrame_R.height );
-		GUI.DrawTexture(new Rect(0,0.5f*TitleFrame_R2,0.6f*TitleFrame_R1,0.6f*TitleFrame_R2),rightbarStyle);
+		int TitleFrame_Width = (int)(TitleFrame_R.width );
+		int TitleFrame_Height = (int)(TitleFrame_R.height );
+		GUI.DrawTexture(new Rect(0,0.5f*TitleFrame_Height,0.6f*TitleFrame_Width,0.6f*TitleFrame_Height),rightbarStyle);
 		// Font scales against a 480-wide baseline, multiplying before the integer divide so the
 		// size doesn't truncate to zero: 30 * 960 / 480 gives 60 on a 960-pixel-wide screen.
 		MainGUI.fontSize = 30 * Screen.width / 480;
 		MainGUI.normal.textColor = Color.white;
 		MainGUI.alignment = TextAnchor.MiddleCenter;
-		GUI.Label(new Rect((0.15f*TitleFrame_R1),(0.2f*TitleFrame_R2),(0.6f * TitleFrame_R1),(0.2f * TitleFrame_R1)), CarName,MainGUI);
+		GUI.Label(new Rect((0.15f*TitleFrame_Width),(0.2f*TitleFrame_Height),(0.6f * TitleFrame_Width),(0.2f * TitleFrame_Width)), CarName,MainGUI);
 		
 		MainGUI.fontSize = 40 * Screen.width / 480;
 		MainGUI.normal.textColor = Color.yellow;
-		GUI.Label(new Rect((0.3f*TitleFrame_R1),(0.2f*TitleFrame_R2),(0.6f * TitleFrame_R1),(0.2f * TitleFrame_R1)), CarStatus,MainGUI);
+		GUI.Label(new Rect((0.3f*TitleFrame_Width),(0.2f*TitleFrame_Height),(0.6f * TitleFrame_Width),(0.2f * TitleFrame_Width)), CarStatus,MainGUI);
 		GUI.EndGroup();
 		
 		
@@ -158,22 +158,22 @@ public class SelectionMenuScript : MonoBehaviour {
 		Rect CoinsFrame_R = new Rect(w - 0.3f * w,(6f * 0.01f) * h,(30f * 0.01f) * w,(9.9f * 0.01f) * w);
 		GUI.BeginGroup(CoinsFrame_R);
 		
-		int CoinsFrame_R1 = (int)(CoinsFrame_R.width );
-		int CoinsFrame_R2 = (int)(CoinsFrame_R.height );
+		int CoinsFrame_Width = (int)(CoinsFrame_R.width );
+		int CoinsFrame_Height = (int)(CoinsFrame_R.height );
 		
-		GUI.DrawTexture(new Rect(0,0,(CoinsFrame_R1 ),(CoinsFrame_R2 )),rightbarStyle);
+		GUI.DrawTexture(new Rect(0,0,(CoinsFrame_Width ),(CoinsFrame_Height )),rightbarStyle);
 		
-		GUI.DrawTexture(new Rect(CoinsFrame_R1*0.25f,
-			   (0.2f * CoinsFrame_R2),
-				(CoinsFrame_R2 * 0.5f),
-				(CoinsFrame_R2 * 0.6f)),CoinsBarTex);
+		GUI.DrawTexture(new Rect(CoinsFrame_Width*0.25f,
+			   (0.2f * CoinsFrame_Height),
+				(CoinsFrame_Height * 0.5f),
+				(CoinsFrame_Height * 0.6f)),CoinsBarTex);
 		
 		
 		
 		MainGUI.fontSize = 20 * Screen.width / 480;
 		MainGUI.normal.textColor = Color.white;
 		MainGUI.alignment = TextAnchor.MiddleRight;
-		GUI.Label(new Rect(0.5f*CoinsFrame_R1,(0.1f*CoinsFrame_R2),(0.7f * CoinsFrame_R1),(0.26f * CoinsFrame_R1)),""+ CoinsCollected,MainGUI);
+		GUI.Label(new Rect(0.5f*CoinsFrame_Width,(0.1f*CoinsFrame_Height),(0.7f * CoinsFrame_Width),(0.26f * CoinsFrame_Width)),""+ CoinsCollected,MainGUI);
 		
 	
 		GUI.EndGroup();
@@ -273,11 +273,11 @@ public class SelectionMenuScript : MonoBehaviour {
 		Rect ButtonsFrame_R = new Rect((0) * w,h - 0.1f * h,(w),(10f) * 0.01f * h);
 		
 		GUI.BeginGroup(ButtonsFrame_R);
-		int ButtonsFrame_R1 = (int)(ButtonsFrame_R.width );
-		int ButtonsFrame_R2 = (int)(ButtonsFrame_R.height );
+		int ButtonsFrame_Width = (int)(ButtonsFrame_R.width );
+		int ButtonsFrame_Height = (int)(ButtonsFrame_R.height );
 		
 		// Back loads build index 0; Start loads build index 2.
-		if(GUI.Button(new Rect((0) * ButtonsFrame_R1,((0.1f * ButtonsFrame_R2)),(0.2f * ButtonsFrame_R1),(4.9f * 0.01f )* ButtonsFrame_R1),"",BackBtnStyle)){
+		if(GUI.Button(new Rect((0) * ButtonsFrame_Width,((0.1f * ButtonsFrame_Height)),(0.2f * ButtonsFrame_Width),(4.9f * 0.01f )* ButtonsFrame_Width),"",BackBtnStyle)){
 			Application.LoadLevel(0);
 		}
 		
@@ -286,7 +286,7 @@ public class SelectionMenuScript : MonoBehaviour {
 		if(((GameControl.PlayerCar ==  "Murcilago" ) && (CoinsCollected < MurcilagoCoins)) || ((GameControl.PlayerCar ==  "RoadStream" ) && (CoinsCollected < RoadStreamCoins))){
 			isLocked = true;
 		}else{
-			if(GUI.Button(new Rect(ButtonsFrame_R1- (0.27f * ButtonsFrame_R1),(0) * ButtonsFrame_R1,(0.27f * ButtonsFrame_R1),( 0.06f * ButtonsFrame_R1) ),"",StartBtnStyle)){
+			if(GUI.Button(new Rect(ButtonsFrame_Width- (0.27f * ButtonsFrame_Width),(0) * ButtonsFrame_Width,(0.27f * ButtonsFrame_Width),( 0.06f * ButtonsFrame_Width) ),"",StartBtnStyle)){
 				isLocked = false;
 				// isLoading makes the rest of this OnGUI pass draw the loading screen.
 				isLoading = true;
