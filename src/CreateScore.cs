@@ -2,7 +2,6 @@ using UnityEngine;
 
 [System.Serializable]
 public class CreateScore : MonoBehaviour {
-	public CreateScore() {}
 	public virtual void Start() {
 	
 	}

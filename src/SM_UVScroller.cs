@@ -21,6 +21,6 @@ public class SM_UVScroller : MonoBehaviour {
 		
 		// At speedY 0.5 the texture advances one full tile every 2 s; targetMaterialSlot must be a
 		// valid materials index.
-		renderer.materials[this.targetMaterialSlot].SetTextureOffset("_MainTex", new Vector2(this.timeWentX*1, this.timeWentY*1));
+		renderer.materials[this.targetMaterialSlot].SetTextureOffset("_MainTex", new Vector2(this.timeWentX, this.timeWentY));
 	}
 }
