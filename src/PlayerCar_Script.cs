@@ -476,37 +476,37 @@ public class PlayerCar_Script : UnityEngine.MonoBehaviour
 			Car1AIScript carScript = Car1InstanceScripts[car1Count];
 			if (RndTrack == 1)
 			{
-				car.position = new UnityEngine.Vector3(CarPosCenter, CarPosY, (float)TrafficVehiclePos);
+				car.position = new UnityEngine.Vector3(CarPosCenter, CarPosY, TrafficVehiclePos);
 				carScript.setPosition(CarDirection.Normal, CarPosition.Center);
 			}
 			else if (RndTrack == 2)
 			{
-				car.position = new UnityEngine.Vector3(CarPosCenter, CarPosY, (float)TrafficVehiclePos);
+				car.position = new UnityEngine.Vector3(CarPosCenter, CarPosY, TrafficVehiclePos);
 				carScript.setPosition(CarDirection.Right, CarPosition.Center);
 			}
 			else if (RndTrack == 3)
 			{
-				car.position = new UnityEngine.Vector3(CarPosCenter, CarPosY, (float)TrafficVehiclePos);
+				car.position = new UnityEngine.Vector3(CarPosCenter, CarPosY, TrafficVehiclePos);
 				carScript.setPosition(CarDirection.Left, CarPosition.Center);
 			}
 			else if (RndTrack == 4)
 			{
-				car.position = new UnityEngine.Vector3(CarPosLeft, CarPosY, (float)TrafficVehiclePos);
+				car.position = new UnityEngine.Vector3(CarPosLeft, CarPosY, TrafficVehiclePos);
 				carScript.setPosition(CarDirection.Right, CarPosition.Left);
 			}
 			else if (RndTrack == 5)
 			{
-				car.position = new UnityEngine.Vector3(CarPosLeft, CarPosY, (float)TrafficVehiclePos);
+				car.position = new UnityEngine.Vector3(CarPosLeft, CarPosY, TrafficVehiclePos);
 				carScript.setPosition(CarDirection.Normal, CarPosition.Left);
 			}
 			else if (RndTrack == 6)
 			{
-				car.position = new UnityEngine.Vector3(CarPosRight, CarPosY, (float)TrafficVehiclePos);
+				car.position = new UnityEngine.Vector3(CarPosRight, CarPosY, TrafficVehiclePos);
 				carScript.setPosition(CarDirection.Left, CarPosition.Right);
 			}
 			else if (RndTrack == 7)
 			{
-				car.position = new UnityEngine.Vector3(CarPosRight, CarPosY, (float)TrafficVehiclePos);
+				car.position = new UnityEngine.Vector3(CarPosRight, CarPosY, TrafficVehiclePos);
 				carScript.setPosition(CarDirection.Normal, CarPosition.Right);
 			}
 			car1Count++;
@@ -523,37 +523,37 @@ public class PlayerCar_Script : UnityEngine.MonoBehaviour
 			if (RndTrack == 1)
 			{
 				// Trucks use CarPosY for height here; TruckPosY is used only at instantiation.
-				truck.position = new UnityEngine.Vector3(TruckPosCenter, CarPosY, (float)TrafficVehiclePos);
+				truck.position = new UnityEngine.Vector3(TruckPosCenter, CarPosY, TrafficVehiclePos);
 				truckScript.setPosition(CarDirection.Normal, CarPosition.Center);
 			}
 			else if (RndTrack == 2)
 			{
-				truck.position = new UnityEngine.Vector3(TruckPosCenter, CarPosY, (float)TrafficVehiclePos);
+				truck.position = new UnityEngine.Vector3(TruckPosCenter, CarPosY, TrafficVehiclePos);
 				truckScript.setPosition(CarDirection.Right, CarPosition.Center);
 			}
 			else if (RndTrack == 3)
 			{
-				truck.position = new UnityEngine.Vector3(TruckPosCenter, CarPosY, (float)TrafficVehiclePos);
+				truck.position = new UnityEngine.Vector3(TruckPosCenter, CarPosY, TrafficVehiclePos);
 				truckScript.setPosition(CarDirection.Left, CarPosition.Center);
 			}
 			else if (RndTrack == 4)
 			{
-				truck.position = new UnityEngine.Vector3(TruckPosLeft, CarPosY, (float)TrafficVehiclePos);
+				truck.position = new UnityEngine.Vector3(TruckPosLeft, CarPosY, TrafficVehiclePos);
 				truckScript.setPosition(CarDirection.Right, CarPosition.Left);
 			}
 			else if (RndTrack == 5)
 			{
-				truck.position = new UnityEngine.Vector3(TruckPosLeft, CarPosY, (float)TrafficVehiclePos);
+				truck.position = new UnityEngine.Vector3(TruckPosLeft, CarPosY, TrafficVehiclePos);
 				truckScript.setPosition(CarDirection.Normal, CarPosition.Left);
 			}
 			else if (RndTrack == 6)
 			{
-				truck.position = new UnityEngine.Vector3(TruckPosRight, CarPosY, (float)TrafficVehiclePos);
+				truck.position = new UnityEngine.Vector3(TruckPosRight, CarPosY, TrafficVehiclePos);
 				truckScript.setPosition(CarDirection.Left, CarPosition.Right);
 			}
 			else if (RndTrack == 7)
 			{
-				truck.position = new UnityEngine.Vector3(TruckPosRight, CarPosY, (float)TrafficVehiclePos);
+				truck.position = new UnityEngine.Vector3(TruckPosRight, CarPosY, TrafficVehiclePos);
 				truckScript.setPosition(CarDirection.Normal, CarPosition.Right);
 			}
 			truckCount++;
@@ -569,37 +569,37 @@ public class PlayerCar_Script : UnityEngine.MonoBehaviour
 			Car2AIScript carScript = Car2InstanceScripts[car2Count];
 			if (RndTrack == 1)
 			{
-				car.position = new UnityEngine.Vector3(CarPosCenter, CarPosY, (float)TrafficVehiclePos);
+				car.position = new UnityEngine.Vector3(CarPosCenter, CarPosY, TrafficVehiclePos);
 				carScript.setPosition(CarDirection.Normal, CarPosition.Center);
 			}
 			else if (RndTrack == 2)
 			{
-				car.position = new UnityEngine.Vector3(CarPosCenter, CarPosY, (float)TrafficVehiclePos);
+				car.position = new UnityEngine.Vector3(CarPosCenter, CarPosY, TrafficVehiclePos);
 				carScript.setPosition(CarDirection.Right, CarPosition.Center);
 			}
 			else if (RndTrack == 3)
 			{
-				car.position = new UnityEngine.Vector3(CarPosCenter, CarPosY, (float)TrafficVehiclePos);
+				car.position = new UnityEngine.Vector3(CarPosCenter, CarPosY, TrafficVehiclePos);
 				carScript.setPosition(CarDirection.Left, CarPosition.Center);
 			}
 			else if (RndTrack == 4)
 			{
-				car.position = new UnityEngine.Vector3(CarPosLeft, CarPosY, (float)TrafficVehiclePos);
+				car.position = new UnityEngine.Vector3(CarPosLeft, CarPosY, TrafficVehiclePos);
 				carScript.setPosition(CarDirection.Right, CarPosition.Left);
 			}
 			else if (RndTrack == 5)
 			{
-				car.position = new UnityEngine.Vector3(CarPosLeft, CarPosY, (float)TrafficVehiclePos);
+				car.position = new UnityEngine.Vector3(CarPosLeft, CarPosY, TrafficVehiclePos);
 				carScript.setPosition(CarDirection.Normal, CarPosition.Left);
 			}
 			else if (RndTrack == 6)
 			{
-				car.position = new UnityEngine.Vector3(CarPosRight, CarPosY, (float)TrafficVehiclePos);
+				car.position = new UnityEngine.Vector3(CarPosRight, CarPosY, TrafficVehiclePos);
 				carScript.setPosition(CarDirection.Left, CarPosition.Right);
 			}
 			else if (RndTrack == 7)
 			{
-				car.position = new UnityEngine.Vector3(CarPosRight, CarPosY, (float)TrafficVehiclePos);
+				car.position = new UnityEngine.Vector3(CarPosRight, CarPosY, TrafficVehiclePos);
 				carScript.setPosition(CarDirection.Normal, CarPosition.Right);
 			}
 			car2Count++;
